@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.Data;
+using System.Net;
 using System.Web;
 using System.Web.Services;
 using System.Windows.Forms;
@@ -10,7 +12,7 @@ using DormeVan.SystemFrameworks;
 
 namespace DormeVan.WinAgent
 {
-	public class WSLayer
+	public class WebServicesLayer
 	{
 		// Imported Variable
 		public const string IV_WEBEXCEPTION_TEXT	= "远程服务器没有响应，请稍后再试！";
@@ -87,6 +89,75 @@ namespace DormeVan.WinAgent
 			}
 
 			UserLog.Write(soapEx.Message);			
+		}
+
+		/// <summary>
+		/// Runs one call of the web service; a failure is shown to the user, and then the call returns null.
+		/// </summary>
+		private static object Call(ServiceWse ws, Func<ServiceWse,object> call)
+		{
+			try
+			{
+				return call(ws);
+			}
+			catch(System.Web.Services.Protocols.SoapException soapEx)
+			{
+				HandleSoapException(soapEx);
+			}
+			catch(WebException)
+			{
+				HandleWebServicesException(WebServicesExceptionType.WebException);
+			}
+			catch(Exception)
+			{
+				HandleWebServicesException(WebServicesExceptionType.Exception);
+			}
+			return null;
+		}
+
+		public static string Logon(string username, string password)
+		{
+			return (string)Call(GetWebServiceReference(username,password),ws=>ws.Logon());
+		}
+
+		public static DataSet GetCodeTables()
+		{
+			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetCodeTables());
+		}
+
+		public static DataSet GetAgentJobByCondition(string condition)
+		{
+			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetAgentJobByCondition(condition));
+		}
+
+		public static DataSet GetJobGoodsByCondition(string condition)
+		{
+			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetJobGoodsByCondition(condition));
+		}
+
+		public static DataSet GetJobLogByCondition(string condition)
+		{
+			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetJobLogByCondition(condition));
+		}
+
+		public static DataSet GetJobFileByCondition(string condition)
+		{
+			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetJobFileByCondition(condition));
+		}
+
+		public static DataSet GetJobFileByJobFileID(string jobFileID)
+		{
+			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetJobFileByJobFileID(jobFileID));
+		}
+
+		public static object SaveDirection(string jobID, string op, string direction)
+		{
+			return Call(GetWebServiceReference(),ws=>ws.SaveDirection(jobID,op,direction));
+		}
+
+		public static void ReportException(string exceptionText)
+		{
+			Call(GetWebServiceReference(),ws=>{ ws.ReportException(exceptionText); return null; });
 		}
 
 		private static ServiceWse GetWebServiceReference()

@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Web.Services.Protocols;
+using System.Windows.Forms;
+using DormeVan.WinMain;
+using Mono.Data.Sqlite;
+using Xunit;
+
+namespace DormeVan.WinAgent.Tests
+{
+	/// <summary>
+	/// The stand-in web service of stubs/Server, started on the port of App.config with a new database.
+	/// </summary>
+	public class Service : IDisposable
+	{
+		static string folder=Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,"../../../../stubs/Server/"));
+		Process process;
+
+		public Service()
+		{
+			// The proxy loads System.Web, which in a domain with no entry assembly (the test runner's) reads no appSettings:
+			// keep the client configuration system that reads this assembly's App.config.
+			FieldInfo configSystem=typeof(ConfigurationManager).GetField("configSystem",BindingFlags.NonPublic|BindingFlags.Static);
+			object clientConfigSystem=configSystem.GetValue(null);
+			new global::WinAgent.WebService.ServiceWse();
+			configSystem.SetValue(null,clientConfigSystem);
+			Start();
+		}
+
+		public void Start()
+		{
+			string port=new Uri(ConfigurationManager.AppSettings[frmMain.c_ServiceUriKey]).Port.ToString();
+			process=Process.Start(new ProcessStartInfo("mono",folder+"bin/Server.exe "+port) { UseShellExecute=false, RedirectStandardOutput=true });
+			process.StandardOutput.ReadLine();
+		}
+
+		public void Dispose()
+		{
+			process.Kill();
+			process.WaitForExit();
+		}
+
+		public static object Sql(string sql, params object[] values)
+		{
+			using(SqliteConnection connection=new SqliteConnection("Data Source="+folder+"App_Data/Service.db"))
+			{
+				connection.Open();
+				SqliteCommand command=new SqliteCommand(sql,connection);
+				for(int n=0;n<values.Length;n++)
+					command.Parameters.AddWithValue("@p"+n,values[n]);
+				return command.ExecuteScalar();
+			}
+		}
+	}
+
+	public class frmAgentJobMngTests : IClassFixture<Service>
+	{
+		Service service;
+		Exception failure;
+		List<string> messages=new List<string>();
+
+		public frmAgentJobMngTests(Service service)
+		{
+			this.service=service;
+		}
+
+		/// <summary>
+		/// Once a form of that type is open, runs action on it from a WinForms timer, which also ticks in modal loops.
+		/// </summary>
+		void When(string formType, Action<Form> action)
+		{
+			System.Windows.Forms.Timer timer=new System.Windows.Forms.Timer { Interval=200 };
+			timer.Tick+=(sender,e)=>
+			{
+				Form form=Application.OpenForms.Cast<Form>().LastOrDefault(f=>f.GetType().Name==formType);
+				if(form==null)
+					return;
+				timer.Dispose();
+				try
+				{
+					action(form);
+				}
+				catch(Exception ex)
+				{
+					failure=failure ?? ex;
+					form.Close();
+				}
+			};
+			timer.Start();
+		}
+
+		void ExpectMessage()
+		{
+			When("MessageBoxForm",box=>
+			{
+				messages.Add((string)box.GetType().GetField("msgbox_text",BindingFlags.NonPublic|BindingFlags.Instance).GetValue(box));
+				box.Close();
+			});
+		}
+
+		/// <summary>
+		/// Starts the program as a user does, on the job, and runs steps on its screen before closing it.
+		/// </summary>
+		void Open(string jobID, Action<frmAgentJobMng> steps)
+		{
+			When("frmAgentJobMng",form=>
+			{
+				steps((frmAgentJobMng)form);
+				form.Close();
+			});
+			Program.Main(new[] {"agent","agent123",jobID});
+			if(failure!=null)
+				throw failure;
+		}
+
+		static void Click(Form form, string button)
+		{
+			((Button)form.GetType().GetField(button,BindingFlags.NonPublic|BindingFlags.Instance).GetValue(form)).PerformClick();
+		}
+
+		static string[] Column(DataGridView grid, string column)
+		{
+			return grid.Rows.Cast<DataGridViewRow>().Select(row=>(string)row.Cells[column].FormattedValue).ToArray();
+		}
+
+		[Fact]
+		public void OpenJobShowsHeaderContainersPublicLogAndOfficialFiles()
+		{
+			Thread.CurrentThread.CurrentUICulture=new CultureInfo("zh-CN");
+			Open("J1",form=>
+			{
+				Assert.Equal("REF NO:REF-0001",form.Text);
+				Assert.Equal(new[] {"2026-11-02","2026-10-30","TO ORDER","LADIES GARMENTS"},new[] {form.UTEETD.Text,form.UTECloseDate.Text,form.UTEShipper.Text,form.UTEGoodsDesc.Text});
+				Assert.Equal(new[] {"纸箱","托盘"},Column(form.UGGoods,"PackTypeID"));
+				Assert.Equal(new[] {"20尺普柜","40尺高柜"},Column(form.UGGoods,"ContainerSizeID"));
+				Assert.Equal(new[] {"Cargo loaded on board","Booking confirmed"},Column(form.UGJobLog,"Content"));
+				Assert.Equal(new[] {"DN1","HB/L1","DN2","MB/L1"},Column(form.UGJobFile,"JobFileTypeID"));
+			});
+		}
+	}
+}
