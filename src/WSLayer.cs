@@ -91,14 +91,12 @@ namespace DormeVan.WinAgent
 			UserLog.Write(soapEx.Message);			
 		}
 
-		/// <summary>
-		/// Runs one call of the web service; a failure is shown to the user, and then the call returns null.
-		/// </summary>
-		private static object Call(ServiceWse ws, Func<ServiceWse,object> call)
+		// Runs one call of the web service (with frmMain.guid unless ws is given); a failure is shown, and then it returns null.
+		private static object Call(Func<ServiceWse,object> call, ServiceWse ws=null)
 		{
 			try
 			{
-				return call(ws);
+				return call(ws ?? GetWebServiceReference());
 			}
 			catch(System.Web.Services.Protocols.SoapException soapEx)
 			{
@@ -117,47 +115,47 @@ namespace DormeVan.WinAgent
 
 		public static string Logon(string username, string password)
 		{
-			return (string)Call(GetWebServiceReference(username,password),ws=>ws.Logon());
+			return (string)Call(ws=>ws.Logon(),GetWebServiceReference(username,password));
 		}
 
 		public static DataSet GetCodeTables()
 		{
-			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetCodeTables());
+			return (DataSet)Call(ws=>ws.GetCodeTables());
 		}
 
 		public static DataSet GetAgentJobByCondition(string condition)
 		{
-			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetAgentJobByCondition(condition));
+			return (DataSet)Call(ws=>ws.GetAgentJobByCondition(condition));
 		}
 
 		public static DataSet GetJobGoodsByCondition(string condition)
 		{
-			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetJobGoodsByCondition(condition));
+			return (DataSet)Call(ws=>ws.GetJobGoodsByCondition(condition));
 		}
 
 		public static DataSet GetJobLogByCondition(string condition)
 		{
-			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetJobLogByCondition(condition));
+			return (DataSet)Call(ws=>ws.GetJobLogByCondition(condition));
 		}
 
 		public static DataSet GetJobFileByCondition(string condition)
 		{
-			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetJobFileByCondition(condition));
+			return (DataSet)Call(ws=>ws.GetJobFileByCondition(condition));
 		}
 
 		public static DataSet GetJobFileByJobFileID(string jobFileID)
 		{
-			return (DataSet)Call(GetWebServiceReference(),ws=>ws.GetJobFileByJobFileID(jobFileID));
+			return (DataSet)Call(ws=>ws.GetJobFileByJobFileID(jobFileID));
 		}
 
 		public static object SaveDirection(string jobID, string op, string direction)
 		{
-			return Call(GetWebServiceReference(),ws=>ws.SaveDirection(jobID,op,direction));
+			return Call(ws=>ws.SaveDirection(jobID,op,direction));
 		}
 
 		public static void ReportException(string exceptionText)
 		{
-			Call(GetWebServiceReference(),ws=>{ ws.ReportException(exceptionText); return null; });
+			Call(ws=>{ ws.ReportException(exceptionText); return null; });
 		}
 
 		private static ServiceWse GetWebServiceReference()

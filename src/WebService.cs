@@ -1,4 +1,4 @@
-// The web reference proxy of the service (Service.asmx), as the generator writes one, with the calls the client makes.
+// The web reference proxy of the service (Service.asmx), with the calls the client makes.
 using System.Data;
 using System.Web.Services;
 using System.Web.Services.Protocols;
@@ -10,79 +10,61 @@ namespace WinAgent.WebService
 	{
 		public CredentialSoapHeader CredentialSoapHeaderValue;
 
-		[SoapHeader("CredentialSoapHeaderValue")]
-		[SoapDocumentMethod("http://tempuri.org/Logon")]
+		[SoapHeader("CredentialSoapHeaderValue"), SoapDocumentMethod]
 		public string Logon()
 		{
-			object[] results=this.Invoke("Logon",new object[0]);
-			return ((string)(results[0]));
+			return (string)Invoke("Logon",new object[0])[0];
 		}
 
-		[SoapHeader("CredentialSoapHeaderValue")]
-		[SoapDocumentMethod("http://tempuri.org/GetCodeTables")]
+		[SoapHeader("CredentialSoapHeaderValue"), SoapDocumentMethod]
 		public DataSet GetCodeTables()
 		{
-			object[] results=this.Invoke("GetCodeTables",new object[0]);
-			return ((DataSet)(results[0]));
+			return (DataSet)Invoke("GetCodeTables",new object[0])[0];
 		}
 
-		[SoapHeader("CredentialSoapHeaderValue")]
-		[SoapDocumentMethod("http://tempuri.org/GetAgentJobByCondition")]
+		[SoapHeader("CredentialSoapHeaderValue"), SoapDocumentMethod]
 		public DataSet GetAgentJobByCondition(string condition)
 		{
-			object[] results=this.Invoke("GetAgentJobByCondition",new object[] {condition});
-			return ((DataSet)(results[0]));
+			return (DataSet)Invoke("GetAgentJobByCondition",new object[] {condition})[0];
 		}
 
-		[SoapHeader("CredentialSoapHeaderValue")]
-		[SoapDocumentMethod("http://tempuri.org/GetJobGoodsByCondition")]
+		[SoapHeader("CredentialSoapHeaderValue"), SoapDocumentMethod]
 		public DataSet GetJobGoodsByCondition(string condition)
 		{
-			object[] results=this.Invoke("GetJobGoodsByCondition",new object[] {condition});
-			return ((DataSet)(results[0]));
+			return (DataSet)Invoke("GetJobGoodsByCondition",new object[] {condition})[0];
 		}
 
-		[SoapHeader("CredentialSoapHeaderValue")]
-		[SoapDocumentMethod("http://tempuri.org/GetJobLogByCondition")]
+		[SoapHeader("CredentialSoapHeaderValue"), SoapDocumentMethod]
 		public DataSet GetJobLogByCondition(string condition)
 		{
-			object[] results=this.Invoke("GetJobLogByCondition",new object[] {condition});
-			return ((DataSet)(results[0]));
+			return (DataSet)Invoke("GetJobLogByCondition",new object[] {condition})[0];
 		}
 
-		[SoapHeader("CredentialSoapHeaderValue")]
-		[SoapDocumentMethod("http://tempuri.org/GetJobFileByCondition")]
+		[SoapHeader("CredentialSoapHeaderValue"), SoapDocumentMethod]
 		public DataSet GetJobFileByCondition(string condition)
 		{
-			object[] results=this.Invoke("GetJobFileByCondition",new object[] {condition});
-			return ((DataSet)(results[0]));
+			return (DataSet)Invoke("GetJobFileByCondition",new object[] {condition})[0];
 		}
 
-		[SoapHeader("CredentialSoapHeaderValue")]
-		[SoapDocumentMethod("http://tempuri.org/GetJobFileByJobFileID")]
+		[SoapHeader("CredentialSoapHeaderValue"), SoapDocumentMethod]
 		public DataSet GetJobFileByJobFileID(string jobFileID)
 		{
-			object[] results=this.Invoke("GetJobFileByJobFileID",new object[] {jobFileID});
-			return ((DataSet)(results[0]));
+			return (DataSet)Invoke("GetJobFileByJobFileID",new object[] {jobFileID})[0];
 		}
 
-		[SoapHeader("CredentialSoapHeaderValue")]
-		[SoapDocumentMethod("http://tempuri.org/SaveDirection")]
+		[SoapHeader("CredentialSoapHeaderValue"), SoapDocumentMethod]
 		public long SaveDirection(string jobID, string op, string direction)
 		{
-			object[] results=this.Invoke("SaveDirection",new object[] {jobID,op,direction});
-			return ((long)(results[0]));
+			return (long)Invoke("SaveDirection",new object[] {jobID,op,direction})[0];
 		}
 
-		[SoapHeader("CredentialSoapHeaderValue")]
-		[SoapDocumentMethod("http://tempuri.org/ReportException")]
+		[SoapHeader("CredentialSoapHeaderValue"), SoapDocumentMethod]
 		public void ReportException(string exceptionText)
 		{
-			this.Invoke("ReportException",new object[] {exceptionText});
+			Invoke("ReportException",new object[] {exceptionText});
 		}
 	}
 
-	[System.Xml.Serialization.XmlRoot(Namespace="http://tempuri.org/", IsNullable=false)]
 	public class CredentialSoapHeader : SoapHeader
 	{
 		public string Username;

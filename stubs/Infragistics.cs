@@ -1,5 +1,4 @@
-// Stand-in for the Infragistics controls (Infragistics.Win, .Misc, .UltraWinEditors, .UltraWinGrid), which no package serves:
-// UltraLabel, UltraButton, UltraTextEditor and UltraGrid on the WinForms controls, with only the members the client calls.
+// Stand-in for the Infragistics controls, which no package serves: the members the client calls, on the WinForms controls.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -43,7 +42,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public ColumnStyle Style { get; set; }
 	}
 
-	/// <summary>Column settings by key, made on first use so that they can be set before the grid is bound.</summary>
+	// Column settings by key, made on first use so that they can be set before the grid is bound.
 	public class ColumnsCollection : Dictionary<string,UltraGridColumn>
 	{
 		public new UltraGridColumn this[string key]
@@ -98,7 +97,6 @@ namespace Infragistics.Win.UltraWinGrid
 			AllowUserToAddRows=false;
 		}
 
-		/// <summary>Raises InitializeLayout on the bound columns, then shows the columns of Button style as buttons.</summary>
 		public void DataBind()
 		{
 			if(InitializeLayout!=null)

@@ -144,5 +144,109 @@ namespace DormeVan.WinAgent.Tests
 				Assert.Equal(new[] {"DN1","HB/L1","DN2","MB/L1"},Column(form.UGJobFile,"JobFileTypeID"));
 			});
 		}
+
+		[Fact]
+		public void RefreshShowsALogEntryAddedOnTheService()
+		{
+			Open("J2",form=>
+			{
+				Service.Sql("INSERT INTO JobLog(JobID,Content,OperateTime,IsPublic) VALUES(@p0,@p1,'2030-01-01',1)","J2","Arrived");
+				Click(form,"UBRefresh");
+				Assert.Equal("Arrived",Column(form.UGJobLog,"Content")[0]);
+			});
+		}
+
+		[Fact]
+		public void DirectionIsSavedAsPublicLogEntryAndAnEmptyOneIsRefused()
+		{
+			Open("J2",form=>
+			{
+				When("frmAgentDirection",direction=>
+				{
+					ExpectMessage();
+					Click(direction,"UBOK");
+					Assert.Equal(DialogResult.None,direction.DialogResult);
+					direction.Controls.OfType<TextBox>().First().Text="Send the B/L";
+					Click(direction,"UBOK");
+				});
+				Click(form,"UBDirection");
+				Assert.Contains("Send the B/L",Column(form.UGJobLog,"Content"));
+			});
+			Assert.Equal(new[] {"请输入指示内容！"},messages);
+			Assert.Equal(1L,Service.Sql("SELECT COUNT(*) FROM JobLog WHERE JobID='J2' AND IsPublic=1 AND Op='NGB' AND OperatorID='agent' AND Content IN ('','Send the B/L')"));
+		}
+
+		[Fact]
+		public void DownloadWritesTheUnzippedFileUnderItsOriginalExtension()
+		{
+			string folder=Directory.CreateDirectory(Path.Combine(Path.GetTempPath(),Guid.NewGuid().ToString("N"))).FullName;
+			Open("J1",form=>
+			{
+				foreach(string name in new[] {"/first","/second.pdf"})
+				{
+					When("DialogForm",dialog=>
+					{
+						dialog.Controls.OfType<ComboBox>().First(box=>box.Text=="DN0001.txt").Text=folder+name;
+						dialog.Controls.OfType<Button>().First(button=>button.Text=="Save").PerformClick();
+					});
+					typeof(DataGridView).GetMethod("OnCellContentClick",BindingFlags.NonPublic|BindingFlags.Instance).Invoke(form.UGJobFile,new object[] {new DataGridViewCellEventArgs(form.UGJobFile.Columns["JobFileID"].Index,0)});
+				}
+			});
+			Assert.Equal("Debit note 1 of J1",File.ReadAllText(folder+"/first.txt"));
+			Assert.Equal("Debit note 1 of J1",File.ReadAllText(folder+"/second.txt"));
+		}
+
+		[Fact]
+		public void CloseWritesTheSortedJobLogIDsAndUpdatesTheRowOfTheJob()
+		{
+			string file=AppDomain.CurrentDomain.BaseDirectory+"/LocalJobJobLog";
+			File.Delete(file);
+			frmAgentJobList.dsLocal=null;
+			for(int n=0;n<2;n++)
+			{
+				Service.Sql("INSERT INTO JobLog(JobID,OperateTime,IsPublic) VALUES('J2','2031-01-01',1)");
+				When("frmAgentJobMng",form=>Click(form,"UBClose"));
+				Program.Main(new[] {"agent","agent123","J2"});
+				LocalJobJobLogData local=new LocalJobJobLogData();
+				local.ReadXml(file);
+				Assert.Equal(1,local.Tables[0].Rows.Count);
+				Assert.Equal(Service.Sql("SELECT group_concat(JobLogID) FROM (SELECT JobLogID FROM JobLog WHERE JobID='J2' AND IsPublic=1 ORDER BY JobLogID)"),local.Tables[0].Rows[0]["JobLogIDInfo"]);
+			}
+		}
+
+		[Fact]
+		public void WrongPasswordStaleGuidAndStoppedServiceShowTheirMessages()
+		{
+			ExpectMessage();
+			Program.Main(new[] {"agent","wrong","J1"});
+			frmMain.guid="stale";
+			ExpectMessage();
+			Assert.Null(WebServicesLayer.GetJobLogByCondition(""));
+			service.Dispose();
+			ExpectMessage();
+			Assert.Null(WebServicesLayer.GetJobLogByCondition(""));
+			service.Start();
+			Assert.Equal(new[] {WebServicesLayer.SP_LOGON_TEXT,WebServicesLayer.SP_SECURITY_TEXT,WebServicesLayer.IV_WEBEXCEPTION_TEXT},messages);
+		}
+
+		[Fact]
+		public void HandleSoapExceptionShowsTheMessageOfItsActorAndLogsIt()
+		{
+			foreach(string actor in new[] {"UserInvalid","Logic","Concurrency","License","Other"})
+			{
+				ExpectMessage();
+				WebServicesLayer.HandleSoapException(new SoapException("Fault of "+actor,SoapException.ServerFaultCode,actor));
+			}
+			Assert.Equal(new[] {"该用户名已失效！",WebServicesLayer.SP_LOGIC_TEXT,WebServicesLayer.SP_CONCURRENCY_TEXT,WebServicesLayer.SP_LICENSE_TEXT,WebServicesLayer.IV_WEBEXCEPTION_TEXT},messages);
+			Assert.Contains("Fault of Other",File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory+"/UserLog.txt"));
+		}
+
+		[Fact]
+		public void ReportExceptionIsStoredByTheService()
+		{
+			frmMain.guid=WebServicesLayer.Logon("agent","agent123");
+			WebServicesLayer.ReportException("Operator:agent failure");
+			Assert.Equal(1L,Service.Sql("SELECT COUNT(*) FROM ExceptionLog WHERE UserID='agent' AND Content=@p0","Operator:agent failure"));
+		}
 	}
 }

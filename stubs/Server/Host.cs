@@ -1,6 +1,5 @@
-// Stand-in host of the agent client's web service, for a machine without IIS (Debian's xsp4 fails on this Mono):
-// an HttpListener on 127.0.0.1 and the port given as argument, handing each request to ASP.NET over this folder.
-// At its start it makes App_Data/Service.db anew from Service.sql.
+// Stand-in host of the web service (Debian's xsp4 fails on this Mono): an HttpListener on 127.0.0.1 and the port of its
+// argument, handing each request to ASP.NET over this folder, after making App_Data/Service.db anew from Service.sql.
 using System;
 using System.IO;
 using System.Net;
@@ -12,21 +11,19 @@ public class Host : MarshalByRefObject
 {
 	public static void Main(string[] args)
 	{
-		string folder=Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,".."));
-		Host host=(Host)ApplicationHost.CreateApplicationHost(typeof(Host),"/",folder);
-		host.Run(int.Parse(args[0]));
+		Host host=(Host)ApplicationHost.CreateApplicationHost(typeof(Host),"/",Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory+"/.."));
+		host.Run(args[0]);
 	}
 
-	public void Run(int port)
+	public void Run(string port)
 	{
 		string folder=HttpRuntime.AppDomainAppPath;
-		Directory.CreateDirectory(Path.Combine(folder,"App_Data"));
-		string database=Path.Combine(folder,"App_Data/Service.db");
-		File.Delete(database);
-		using(SqliteConnection connection=new SqliteConnection("Data Source="+database))
+		Directory.CreateDirectory(folder+"App_Data");
+		File.Delete(folder+"App_Data/Service.db");
+		using(SqliteConnection connection=new SqliteConnection("Data Source="+folder+"App_Data/Service.db"))
 		{
 			connection.Open();
-			new SqliteCommand(File.ReadAllText(Path.Combine(folder,"Service.sql")),connection).ExecuteNonQuery();
+			new SqliteCommand(File.ReadAllText(folder+"Service.sql"),connection).ExecuteNonQuery();
 		}
 
 		HttpListener listener=new HttpListener();
@@ -41,20 +38,18 @@ public class Host : MarshalByRefObject
 public class ListenerWorkerRequest : SimpleWorkerRequest
 {
 	private HttpListenerContext context;
-	private byte[] body;
+	private MemoryStream body=new MemoryStream();
 
-	public ListenerWorkerRequest(HttpListenerContext context) : base(context.Request.Url.AbsolutePath.TrimStart('/'),context.Request.Url.Query.TrimStart('?'),null)
+	public ListenerWorkerRequest(HttpListenerContext context) : base(context.Request.Url.AbsolutePath.Substring(1),context.Request.Url.Query.TrimStart('?'),null)
 	{
 		this.context=context;
-		MemoryStream stream=new MemoryStream();
-		context.Request.InputStream.CopyTo(stream);
-		body=stream.ToArray();
+		context.Request.InputStream.CopyTo(body);
 	}
 
 	public override string GetHttpVerbName() { return context.Request.HttpMethod; }
 	public override string GetKnownRequestHeader(int index) { return context.Request.Headers[GetKnownRequestHeaderName(index)]; }
 	public override string GetUnknownRequestHeader(string name) { return context.Request.Headers[name]; }
-	public override byte[] GetPreloadedEntityBody() { return body; }
+	public override byte[] GetPreloadedEntityBody() { return body.ToArray(); }
 	public override bool IsEntireEntityBodyIsPreloaded() { return true; }
 	public override void SendStatus(int statusCode, string statusDescription) { context.Response.StatusCode=statusCode; }
 	public override void SendUnknownResponseHeader(string name, string value) { context.Response.AddHeader(name,value); }
@@ -64,6 +59,6 @@ public class ListenerWorkerRequest : SimpleWorkerRequest
 	public override void SendKnownResponseHeader(int index, string value)
 	{
 		if(index!=HeaderContentLength)
-			context.Response.AddHeader(GetKnownResponseHeaderName(index),value);
+			SendUnknownResponseHeader(GetKnownResponseHeaderName(index),value);
 	}
 }
