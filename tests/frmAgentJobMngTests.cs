@@ -150,7 +150,7 @@ namespace DormeVan.WinAgent.Tests
 		{
 			Open("J2",form=>
 			{
-				Service.Sql("INSERT INTO JobLog(JobID,Content,OperateTime,IsPublic) VALUES(@p0,@p1,'2030-01-01',1)","J2","Arrived");
+				Service.Sql("INSERT INTO JobLog(JobID,Content,OperateTime,IsPublic) VALUES(@p0,@p1,@p2,1)","J2","Arrived","2099-01-01");
 				Click(form,"UBRefresh");
 				Assert.Equal("Arrived",Column(form.UGJobLog,"Content")[0]);
 			});
@@ -173,7 +173,7 @@ namespace DormeVan.WinAgent.Tests
 				Assert.Contains("Send the B/L",Column(form.UGJobLog,"Content"));
 			});
 			Assert.Equal(new[] {"请输入指示内容！"},messages);
-			Assert.Equal(1L,Service.Sql("SELECT COUNT(*) FROM JobLog WHERE JobID='J2' AND IsPublic=1 AND Op='NGB' AND OperatorID='agent' AND Content IN ('','Send the B/L')"));
+			Assert.Equal(1L,Service.Sql("SELECT COUNT(*) FROM JobLog WHERE JobID=@p0 AND IsPublic=1 AND Op=@p1 AND OperatorID=@p2 AND Content IN ('',@p3)","J2","NGB","agent","Send the B/L"));
 		}
 
 		[Fact]
@@ -204,13 +204,13 @@ namespace DormeVan.WinAgent.Tests
 			frmAgentJobList.dsLocal=null;
 			for(int n=0;n<2;n++)
 			{
-				Service.Sql("INSERT INTO JobLog(JobID,OperateTime,IsPublic) VALUES('J2','2031-01-01',1)");
+				Service.Sql("INSERT INTO JobLog(JobID,OperateTime,IsPublic) VALUES(@p0,@p1,1)","J2","2031-01-01");
 				When("frmAgentJobMng",form=>Click(form,"UBClose"));
 				Program.Main(new[] {"agent","agent123","J2"});
 				LocalJobJobLogData local=new LocalJobJobLogData();
 				local.ReadXml(file);
 				Assert.Equal(1,local.Tables[0].Rows.Count);
-				Assert.Equal(Service.Sql("SELECT group_concat(JobLogID) FROM (SELECT JobLogID FROM JobLog WHERE JobID='J2' AND IsPublic=1 ORDER BY JobLogID)"),local.Tables[0].Rows[0]["JobLogIDInfo"]);
+				Assert.Equal(Service.Sql("SELECT group_concat(JobLogID) FROM (SELECT JobLogID FROM JobLog WHERE JobID=@p0 AND IsPublic=1 ORDER BY JobLogID)","J2"),local.Tables[0].Rows[0]["JobLogIDInfo"]);
 			}
 		}
 
@@ -246,7 +246,7 @@ namespace DormeVan.WinAgent.Tests
 		{
 			frmMain.guid=WebServicesLayer.Logon("agent","agent123");
 			WebServicesLayer.ReportException("Operator:agent failure");
-			Assert.Equal(1L,Service.Sql("SELECT COUNT(*) FROM ExceptionLog WHERE UserID='agent' AND Content=@p0","Operator:agent failure"));
+			Assert.Equal(1L,Service.Sql("SELECT COUNT(*) FROM ExceptionLog WHERE UserID=@p0 AND Content=@p1","agent","Operator:agent failure"));
 		}
 	}
 }
