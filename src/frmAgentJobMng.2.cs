@@ -202,13 +202,13 @@ namespace DormeVan.WinAgent
                     string outFile = SFDDownload.FileName;
                     string sourceFile = drFile["FileName"].ToString();
                     string extension = GetFileNameExt(sourceFile);
-                    string extension2 = GetFileNameExt(outFile);
+                    string extension2 = GetFileNameExt(System.IO.Path.GetFileName(outFile));
 
                     if(extension!=extension2)
                     {
                         if(extension2!="")
                         {
-                            outFile=outFile.Replace("."+extension2,"."+extension);
+                            outFile=outFile.Substring(0,outFile.Length-extension2.Length)+extension;
                         }
                         else
                         {

@@ -179,7 +179,7 @@ namespace DormeVan.WinAgent.Tests
 		[Fact]
 		public void DownloadWritesTheUnzippedFileUnderItsOriginalExtension()
 		{
-			string folder=Directory.CreateDirectory(Path.Combine(Path.GetTempPath(),Guid.NewGuid().ToString("N"))).FullName;
+			string folder=Directory.CreateDirectory(Path.Combine(Path.GetTempPath(),Guid.NewGuid().ToString("N")+".pdf")).FullName;
 			Open("J1",form=>
 			{
 				foreach(string name in new[] {"/first","/second.pdf"})
