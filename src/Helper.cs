@@ -17,7 +17,7 @@ namespace DormeVan.WinMain
 			MessageBox.Show(text,"警告",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 		}
 
-		public static void UpZipByteToFile(byte[] b, string fileName)
+		public static void UnZipByteToFile(byte[] b, string fileName)
 		{
 			using(GZipStream zip=new GZipStream(new MemoryStream(b),CompressionMode.Decompress))
 			using(FileStream file=File.Create(fileName))

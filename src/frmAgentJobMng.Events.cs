@@ -122,24 +122,24 @@ namespace DormeVan.WinAgent
 			{
 				if(GHelper.GetDBString(drFile["JobFileTypeID"])=="DN")
 				{
-					drFile["JobFileTypeID"]="DN"+h;
-					h++;
+					drFile["JobFileTypeID"]="DN"+dnIndex;
+					dnIndex++;
 				}
 				if(GHelper.GetDBString(drFile["JobFileTypeID"])=="HouseBL")
 				{
-					drFile["JobFileTypeID"]="HB/L"+i;
-					i++;
+					drFile["JobFileTypeID"]="HB/L"+houseBLIndex;
+					houseBLIndex++;
 				}
 				if(GHelper.GetDBString(drFile["JobFileTypeID"])=="AddCarrier")
 				{
-					drFile["JobFileTypeID"]="MB/L"+j;
-					j++;
+					drFile["JobFileTypeID"]="MB/L"+masterBLIndex;
+					masterBLIndex++;
 				}
 			}
 			
 			LoadUGJobFile();
 
-			h=1;i=1;j=1;
+			dnIndex=1;houseBLIndex=1;masterBLIndex=1;
 		}
 
 		private void LoadUGJobGoods()
@@ -202,13 +202,13 @@ namespace DormeVan.WinAgent
                     string outFile = SFDDownload.FileName;
                     string sourceFile = drFile["FileName"].ToString();
                     string extension = GetFileNameExt(sourceFile);
-                    string extension2 = GetFileNameExt(System.IO.Path.GetFileName(outFile));
+                    string outFileExtension = GetFileNameExt(System.IO.Path.GetFileName(outFile));
 
-                    if(extension!=extension2)
+                    if(extension!=outFileExtension)
                     {
-                        if(extension2!="")
+                        if(outFileExtension!="")
                         {
-                            outFile=outFile.Substring(0,outFile.Length-extension2.Length)+extension;
+                            outFile=outFile.Substring(0,outFile.Length-outFileExtension.Length)+extension;
                         }
                         else
                         {
@@ -217,7 +217,7 @@ namespace DormeVan.WinAgent
                     }
 
                     byte[] b=(byte[])drFile["FileContent"];
-                    Helper.UpZipByteToFile(b,outFile);
+                    Helper.UnZipByteToFile(b,outFile);
                 }
             }
 

@@ -65,9 +65,9 @@ namespace DormeVan.WinAgent
         private System.Data.DataSet dsJobFile;
         private System.Data.DataSet dsJobLog;
 
-        private int h = 1;
-        private int i = 1;
-        private int j = 1;
+        private int dnIndex = 1;
+        private int houseBLIndex = 1;
+        private int masterBLIndex = 1;
         
 		/// <summary>
 		/// InitializeComponent must run before any control field is used; until then the editors,
