@@ -110,8 +110,7 @@ namespace DormeVan.WinAgent
 
 			UTEBookingAgent.Text=GHelper.GetDBString(dr["Cargo"]);
 
-            string referenceNoAndShippingLineRef = GHelper.GetDBString(dr["ReferenceNo"]);
-            this.Text="REF NO:" + referenceNoAndShippingLineRef;
+            this.Text="REF NO:" + GHelper.GetDBString(dr["ReferenceNo"]);
 		    
 			LoadUGJobGoods();
 			LoadUGJobLog();
@@ -192,8 +191,7 @@ namespace DormeVan.WinAgent
 		{
             try
             {
-                string strCmd=JobFileID;
-                DataSet ds=(DataSet)WebServicesLayer.GetJobFileByJobFileID(strCmd);
+                DataSet ds=WebServicesLayer.GetJobFileByJobFileID(JobFileID);
                 DataRow drFile=ds.Tables["JobFile"].Rows[0];
                 SFDDownload.Filter="*.*|*.*";
                 SFDDownload.FileName=drFile["FileName"].ToString();
@@ -284,7 +282,6 @@ namespace DormeVan.WinAgent
 						frmAgentJobList.dsLocal.ReadXml(LocalFileLocation);
 				}
 			
-				string strJobID=id;
 				string strIDs="";
 				DataView dv=new DataView();
 				dv.Table=dsJobLog.Tables["JobLog"];
@@ -296,7 +293,7 @@ namespace DormeVan.WinAgent
 					strIDs+=GHelper.GetDBString(drv["JobLogID"]);
 				}
 				
-				DataRow[] drs=frmAgentJobList.dsLocal.Tables["LocalJobJobLog"].Select("JobID='"+SqlText(strJobID)+"'");
+				DataRow[] drs=frmAgentJobList.dsLocal.Tables["LocalJobJobLog"].Select("JobID='"+SqlText(id)+"'");
 				DataRow dr;
 				if(drs.Length>0)
 					drs[0]["JobLogIDInfo"]=strIDs;
@@ -304,7 +301,7 @@ namespace DormeVan.WinAgent
 				{
 					dr=frmAgentJobList.dsLocal.Tables["LocalJobJobLog"].NewRow();
 					frmAgentJobList.dsLocal.Tables["LocalJobJobLog"].Rows.Add(dr);
-					dr["JobID"]=strJobID;
+					dr["JobID"]=id;
 					dr["JobLogIDInfo"]=strIDs;
 				}
 
