@@ -69,10 +69,6 @@ namespace DormeVan.WinAgent
         private int houseBLIndex = 1;
         private int masterBLIndex = 1;
         
-		/// <summary>
-		/// InitializeComponent must run before any control field is used; until then the editors,
-		/// grids and datasets declared above are null.
-		/// </summary>
 		public frmAgentJobMng()
 		{
 			//
@@ -158,21 +154,13 @@ namespace DormeVan.WinAgent
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
-			// disposing is true only on an explicit Dispose call, not from the finalizer, so other
-			// managed objects are released only on that path, when they are still valid to touch.
 			if( disposing )
 			{
-				// components stays null when the designer added no component that needs a
-				// container, so the guard avoids a NullReferenceException on close.
 				if (components != null) 
 				{
-					// Disposing the container also disposes every component the designer
-					// registered in it.
 					components.Dispose();
 				}
 			}
-			// The base call runs on both paths so that frmBaseMng and Form release their own
-			// handles and resources; leaving it out would leak the window handle.
 			base.Dispose( disposing );
 		}
 	}
